@@ -3,6 +3,9 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
+// log4net reads its configuration from App.config when the first logger is asked for.
+[assembly: log4net.Config.XmlConfigurator]
+
 namespace PST_Upgrade
 {
     /// <summary>
