@@ -92,9 +92,11 @@ namespace PST_Upgrade
         /// <summary>
         /// Runs on the conversion thread. The files go one after another, since CopytoStartupPath
         /// shares one temporary file. With no licence in the code, the trial state always applies.
+        /// The end alert names each file that could not be converted.
         /// </summary>
         private void ConvertFiles(List<ThreadData> p_threadDataList, bool p_isAnsiToUnicode, ListDictionary p_passwords)
         {
+            List<string> failedFiles = new List<string>();
             foreach (ThreadData objThreadData in p_threadDataList)
             {
                 try
@@ -107,6 +109,7 @@ namespace PST_Upgrade
                 }
                 catch (Exception ex)
                 {
+                    failedFiles.Add(objThreadData.sourceFilePath);
                     RedemptionCls.m_objLog4Net.Error("MainFormPSTUpgrade class -> ConvertFiles():" + ex.Message);
                     RedemptionCls.m_objLog4Net.Error("StackTrace :" + ex.StackTrace);
                 }
@@ -115,7 +118,12 @@ namespace PST_Upgrade
             {
                 lblStatus.Text = "";
                 btnConvert.Enabled = true;
-                Util.ShowAlert(Message.companyName, Message.productName, "The conversion has finished. The new files are in " + p_threadDataList[0].destFolderPath, Choice.OK, IconType.INFORMATION);
+                string message = "The conversion has finished. The new files are in " + p_threadDataList[0].destFolderPath;
+                if (failedFiles.Count > 0)
+                {
+                    message += Environment.NewLine + "These files could not be converted: " + string.Join("; ", failedFiles);
+                }
+                Util.ShowAlert(Message.companyName, Message.productName, message, Choice.OK, failedFiles.Count > 0 ? IconType.WARNING : IconType.INFORMATION);
             });
         }
         #endregion

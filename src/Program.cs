@@ -65,8 +65,10 @@ namespace PST_Upgrade
                 // running.
                 PrinoVex.Gadgets.Util.FindAndKillProcess("PST Upgrade.exe");
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                RedemptionCls.m_objLog4Net.Error("Program class -> Main():" + ex.Message);
+                RedemptionCls.m_objLog4Net.Error("StackTrace :" + ex.StackTrace);
             }
             finally
             {

@@ -85,10 +85,10 @@ namespace PST_Upgrade
                     // the profile's store list. That needs a logged-on session.
                     try
                     {
-                        m_objDestRDOSession.Logon();
                         // The fallback name carries no format word, so it reads "mail-.pst".
                         string pstdestname = Path.GetFileNameWithoutExtension(p_filepath) + "-" + ".pst";
                         m_objDestRDOSession = new RDOSessionClass();
+                        m_objDestRDOSession.Logon();
                         p_strDestPstPath = Path.GetDirectoryName(p_strDestPstPath) + "\\" + pstdestname;
                         if (p_isAnsiToUnicode)
                         {
@@ -150,7 +150,7 @@ namespace PST_Upgrade
                         try
                         {
                             m_objDestRDOSession.Logon();
-                            m_objDestinationStore = m_objDestRDOSession.Stores.AddPSTStore(p_strSourcePstPath, 1, "");
+                            sourceStore = m_objDestRDOSession.Stores.AddPSTStore(p_strSourcePstPath, 1, "");
                         }
                         catch (Exception ex)
                         {
@@ -161,13 +161,14 @@ namespace PST_Upgrade
 
                 }
                 // If every open attempt failed, sourceStore is still null here; the outer catch
-                // only logs the resulting error.
+                // logs the resulting error and passes it on to the caller.
                 migratePST(sourceStore, sourceStore.IPMRootFolder);
             }
             catch (Exception ex)
             {
                 m_objLog4Net.Error("RedemptionCls class -> SourcePST():" + ex.Message);
                 m_objLog4Net.Error("StackTrace :" + ex.StackTrace);
+                throw;
             }
         }
         #endregion
@@ -465,8 +466,8 @@ namespace PST_Upgrade
                         // Folder path segments escape '/', '%' and '\'. These are unescaped back
                         // into the real folder name before creating it.
                         string tempfoldername = splitFolArray[i].Replace("%2F", "/");
-                        tempfoldername = tempfoldername.Replace("%25", "%");
                         tempfoldername = tempfoldername.Replace("%5C", "\\");
+                        tempfoldername = tempfoldername.Replace("%25", "%");
                         // Each source item type gets its own folder type code. Mail and any other
                         // unlisted type fall to the default branch.
                         switch (srcFldItemType)

@@ -140,16 +140,26 @@ namespace PST_Upgrade.Tests
             string logPath = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "PstUpgrade.log");
             long logLength = File.Exists(logPath) ? new FileInfo(logPath).Length : 0;
 
-            XElement without = Convert(source, true, false);
+            Assert.ThrowsAny<Exception>(() => Convert(source, true, false));
             XElement with = Convert(source, false, false, new ListDictionary { { source, "secret" } });
 
-            Assert.Empty(without.Elements());
             Assert.Equal(2, Count(with, "Folder/Item"));
             using (FileStream log = new FileStream(logPath, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 log.Seek(logLength, SeekOrigin.Begin);
                 Assert.Contains("SourcePST()", new StreamReader(log).ReadToEnd());
             }
+        }
+
+        [Fact]
+        public void WritesANewArchiveWhenTheDestinationCannotBeOpened()
+        {
+            string source = WriteSource(Path.Combine(m_folder, "mail.pst"), "<Folder Name='Inbox'>" + Notes(2) + "</Folder>");
+            WriteSource(Path.Combine(m_folder, "out", "mail-Unicode.pst"), "", "other");
+
+            Convert(source, true, false);
+
+            Assert.Equal(2, Count(XElement.Load(Path.Combine(m_folder, "out", "mail-.pst")), "Folder/Item"));
         }
     }
 }

@@ -27,6 +27,7 @@ namespace Redemption
     public class RDOSessionClass : RDOSession
     {
         private readonly List<RDOPstStore> m_stores = new List<RDOPstStore>();
+        internal bool m_loggedOn;
 
         public RDOStores Stores => new RDOStores(this);
 
@@ -39,14 +40,16 @@ namespace Redemption
         {
             RDOPstStore store = new RDOPstStore(Path, Format, DisplayName, Password);
             m_stores.Add(store);
+            m_loggedOn = true;
             return store;
         }
 
         /// <summary>
-        /// There is no mail profile here, so this logs on to nothing.
+        /// There is no mail profile here, so this logs on to one with no stores.
         /// </summary>
         public void Logon()
         {
+            m_loggedOn = true;
         }
 
         /// <summary>
@@ -70,15 +73,22 @@ namespace Redemption
     /// </summary>
     public class RDOStores
     {
-        private readonly RDOSession m_session;
+        private readonly RDOSessionClass m_session;
 
-        internal RDOStores(RDOSession p_session)
+        internal RDOStores(RDOSessionClass p_session)
         {
             m_session = p_session;
         }
 
+        /// <summary>
+        /// Adds a store file to the profile, which needs a logged-on session.
+        /// </summary>
         public RDOPstStore AddPSTStore(string Path, int Format, string DisplayName)
         {
+            if (!m_session.m_loggedOn)
+            {
+                throw new InvalidOperationException("The session is not logged on.");
+            }
             return m_session.LogonPstStore(Path, Format, DisplayName);
         }
     }
