@@ -33,8 +33,7 @@ namespace PST_Upgrade
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            IntPtr pInit = new IntPtr(0);
-            IntPtr mutex = new IntPtr(0);
+            IntPtr mutex = IntPtr.Zero;
 
             try
             {
@@ -42,10 +41,10 @@ namespace PST_Upgrade
                 //
                 // bInitialOwner = true requests initial ownership of the mutex object.
                 // lpName = mutexName which identifies a named mutex.
-                mutex = CreateMutex(pInit, true, "PST Upgrade");
+                mutex = CreateMutex(IntPtr.Zero, true, "PST Upgrade");
 
                 /*An error of ERROR_ALREADY_EXISTS = 183 is generated when a mutex object already exists for the current logged in user.*/
-                if (!(mutex == IntPtr.Zero))
+                if (mutex != IntPtr.Zero)
                 {
                     // GetLastWin32Error is read at once so no later call overwrites the code; it
                     // is meaningful only because SetLastError = true is declared on CreateMutex.
@@ -54,7 +53,7 @@ namespace PST_Upgrade
                     /*Close if a mutex object already exists.*/
                     if (lastError == 183)
                     {
-                        PrinoVex.Gadgets.Util.ShowAlert(Message.companyName, Message.productName, "There is already one instance of PST Upgrade running on the machine.", PrinoVex.Gadgets.Choice.OK, PrinoVex.Gadgets.IconType.INFORMATION);
+                        Util.ShowAlert(Message.companyName, Message.productName, "There is already one instance of PST Upgrade running on the machine.", Choice.OK, IconType.INFORMATION);
                         // Returning still runs the finally block, which releases this handle even
                         // though this process did not get ownership.
                         return;
@@ -63,7 +62,7 @@ namespace PST_Upgrade
                 Application.Run(new MainFormPSTUpgrade());
                 // Runs only after the main window has closed, ending any copies of the tool still
                 // running.
-                PrinoVex.Gadgets.Util.FindAndKillProcess("PST Upgrade.exe");
+                Util.FindAndKillProcess("PST Upgrade.exe");
             }
             catch (Exception ex)
             {
