@@ -8,10 +8,10 @@ namespace PST_Upgrade
         public string sourceFilePath;
         public string destFolderPath;
         public int ThreadIndex;
-        public ThreadData(string p_strDestpath, string p_strFilePath)
+        public ThreadData(string p_strFilePath, string p_strDestpath)
         {
-            sourceFilePath = p_strDestpath;
-            destFolderPath = p_strFilePath;
+            sourceFilePath = p_strFilePath;
+            destFolderPath = p_strDestpath;
 
         }
     }
