@@ -127,7 +127,7 @@ namespace PST_Upgrade
             RDOPstStore sourceStore = null;
             try
             {
-                if (p_fullversion == true)
+                if (p_fullversion)
                 {
                     m_isFullVersion = true;
                 }
@@ -186,12 +186,12 @@ namespace PST_Upgrade
 
                 // An error inside one subtree is logged at that level, and the sibling loop above
                 // it carries on.
-                if ((rDOFolder.Folders.Count > 0))
+                if (rDOFolder.Folders.Count > 0)
                 {
                     for (int i = 1; i <= rDOFolder.Folders.Count; i++)
                     {
-                        RDOFolder rDOFolder2 = rDOFolder.Folders[i];
-                        migratePST(p_SourceStore, rDOFolder2);
+                        RDOFolder rDOSubFolder = rDOFolder.Folders[i];
+                        migratePST(p_SourceStore, rDOSubFolder);
                     }
                 }
             }
@@ -225,8 +225,8 @@ namespace PST_Upgrade
                         // runs once per item, so a missing path is created on the first item and
                         // found on later ones.
                         rDOFolder2 = (RDOFolder2)objMail.Parent;
-                        strFolderPath = rDOFolder2.FolderPath.ToString();
-                        RDOFolder m_objDestFolder = getFolder(p_SourceStore, rDOFolder2, strFolderPath);
+                        strFolderPath = rDOFolder2.FolderPath;
+                        RDOFolder objDestFolder = getFolder(p_SourceStore, rDOFolder2, strFolderPath);
                         // The trial limit counts per folder, because lngCount starts at zero on
                         // each call. Items 1 to 15 are copied and the 16th stops the loop.
                         if (!m_isFullVersion)
@@ -240,13 +240,13 @@ namespace PST_Upgrade
                         // file into the folder's default item type.
                         if (objMail.MessageClass != "IPM.Note" && objMail.MessageClass != "IPM.NOTE" && objMail.MessageClass != "IPM.Appointment" && objMail.MessageClass != "IPM.Task" && objMail.MessageClass != "IPM.TaskRequest.Accept" && objMail.MessageClass != "IPM.TaskRequest.Decline" && objMail.MessageClass != "IPM.TaskRequest" && objMail.MessageClass != "IPM.TaskRequest.Update" && objMail.MessageClass != "IPM.Contact" && objMail.MessageClass != "IPM.Activity" && objMail.MessageClass != "Report.IPM.Note.IPNRN" && objMail.MessageClass != "IPM.Anti-Virus.Report.45" && objMail.MessageClass != "IPM.DistList" && objMail.MessageClass != "Report.IPM.Note.IPNNRN" && objMail.MessageClass != "IPM.Note.SMIME.MultipartSigned" && objMail.MessageClass != "IPM.Schedule.Meeting.Request" && objMail.MessageClass != "IPM.Schedule.Meeting.Resp.Pos" && objMail.MessageClass != "REPORT.IPM.Note.NDR" && objMail.MessageClass != "IPM.StickyNote")
                         {
-                            CopytoStartupPath(objMail, m_objDestFolder, rDOFolder);
+                            CopytoStartupPath(objMail, objDestFolder, rDOFolder);
                         }
                         else
                         {
                             // Listed classes are created with their own message class and copied
                             // property by property.
-                            RDOMail objDestmail = m_objDestFolder.Items.Add(objMail.MessageClass);
+                            RDOMail objDestmail = objDestFolder.Items.Add(objMail.MessageClass);
                             if (objDestmail != null)
                             {
                                 objMail.CopyTo(objDestmail);
@@ -267,7 +267,7 @@ namespace PST_Upgrade
                 if (rDOFolder.Items.Count == 0 && rDOFolder.Folders.Count == 0 && rDOFolder.Name.ToUpper() != delFolder.ToUpper() && rDOFolder.Name.ToUpper() != inboxFolder.ToUpper() && rDOFolder.Name.ToUpper() != outbxFolder.ToUpper() && rDOFolder.Name.ToUpper() != sentFolder.ToUpper())
                 {
                     RDOFolder2 rDOFolder3 = (RDOFolder2)rDOFolder;
-                    strFolderPath = rDOFolder3.FolderPath.ToString();
+                    strFolderPath = rDOFolder3.FolderPath;
                     getFolder(p_SourceStore, rDOFolder3, strFolderPath);
                 }
             }
@@ -284,7 +284,7 @@ namespace PST_Upgrade
         /// Every call writes the same file in the application folder, overwriting the previous
         /// item. Calls must not run in parallel on one install.
         /// </summary>
-        public void CopytoStartupPath(RDOMail objMail, RDOFolder m_objDestFolder, RDOFolder m_objSrcFolder)
+        public void CopytoStartupPath(RDOMail objMail, RDOFolder objDestFolder, RDOFolder objSrcFolder)
         {
             try
             {
@@ -292,14 +292,14 @@ namespace PST_Upgrade
                 // The same format code is used to save and to import, so the file round-trips in
                 // one format.
                 objMail.SaveAs(savePath, 2);
-                RDOMail objDestmail = m_objDestFolder.Items.Add(m_objDestFolder.DefaultItemType);
+                RDOMail objDestmail = objDestFolder.Items.Add(objDestFolder.DefaultItemType);
                 objDestmail.Import(savePath, 2);
                 objDestmail.Sent = true;
                 objDestmail.Save();
             }
             catch (Exception ex)
             {
-                m_objLog4Net.Error("RedemptionCls class -> CopytoStartupPath_UniToANSI():" + ex.Message);
+                m_objLog4Net.Error("RedemptionCls class -> CopytoStartupPath():" + ex.Message);
                 m_objLog4Net.Error("StackTrace :" + ex.StackTrace);
             }
         }
@@ -324,14 +324,14 @@ namespace PST_Upgrade
             RDOFolder destFolder = null;
             RDOFolder parentFolder = null;
             string tempfolpath = "\\\\";
-            string tempfolpath1 = "";
+            string destfolpath = "";
             string[] splitFolArray = null;
             string[] folArray = null;
-            RDOFolder temprdoDestFolder = null;
+            RDOFolder temprdoSrcFolder = null;
             string tempsrcfol = null;
             string temppstname = null;
             int srcFldItemType = 0;
-            bool temp = false;
+            bool addTypeSuffix = false;
             try
             {
                 // Source paths start with "\\StoreName\". The first segment is swapped for the
@@ -343,22 +343,22 @@ namespace PST_Upgrade
                 {
                     if (i == 0)
                     {
-                        tempfolpath1 += m_objDestinationStore.Name + "\\";
+                        destfolpath += m_objDestinationStore.Name + "\\";
                     }
                     else
                     {
-                        tempfolpath1 += folArray[i] + "\\";
+                        destfolpath += folArray[i] + "\\";
                     }
                 }
                 // To remove the last \\ added in the loop
-                tempfolpath1 = tempfolpath1.TrimEnd('\\');
-                splitFolArray = tempfolpath1.Split('\\');
+                destfolpath = destfolpath.TrimEnd('\\');
+                splitFolArray = destfolpath.Split('\\');
                 for (int i = 0; i < splitFolArray.Length; i++)
                 {
                     // Each pass extends the path by one level. tempfolpath keeps its leading "\\"
                     // and trailing "\" so it can be used as a folder path.
                     destFolder = null;
-                    temp = false;
+                    addTypeSuffix = false;
                     tempfolpath += splitFolArray[i] + "\\";
                     try
                     {
@@ -379,8 +379,8 @@ namespace PST_Upgrade
 
                             }
                             tempsrcfol = tempsrcfol.TrimEnd('\\');
-                        temprdoDestFolder = m_SourceSession.GetFolderFromPath(tempsrcfol);
-                            srcFldItemType = temprdoDestFolder.DefaultItemType;
+                        temprdoSrcFolder = m_SourceSession.GetFolderFromPath(tempsrcfol);
+                            srcFldItemType = temprdoSrcFolder.DefaultItemType;
                         }
                         catch
                         {
@@ -445,13 +445,13 @@ namespace PST_Upgrade
                         
                         
                         // If the lookup still yields a folder of the wrong type with the same
-                        // name, temp is set and destFolder cleared, so a suffixed folder is
+                        // name, addTypeSuffix is set and destFolder cleared, so a suffixed folder is
                         // created instead.
                         if (destFolder.DefaultItemType != srcFldItemType)
                         {
                             if (destFolder.Name.ToUpper() == rdoSourceFolder.Name.ToUpper())
                             {
-                                temp = true;
+                                addTypeSuffix = true;
                                 destFolder = null;
                             }
                         }
@@ -474,32 +474,32 @@ namespace PST_Upgrade
                         {
                            
                             case 1:
-                                if (temp == true)
+                                if (addTypeSuffix)
                                     tempfoldername = tempfoldername + "_Calendars";
                                 destFolder = parentFolder.Folders.Add(tempfoldername, 9);
                                 break;
                            
 
                             case 2:
-                                if (temp == true)
+                                if (addTypeSuffix)
                                     tempfoldername = tempfoldername + "_Contacts";
                                 destFolder = parentFolder.Folders.Add(tempfoldername, 10);
                                 break;
 
                             case 3:
-                                if (temp == true)
+                                if (addTypeSuffix)
                                     tempfoldername = tempfoldername + "_Tasks";
                                 destFolder = parentFolder.Folders.Add(tempfoldername, 13);
                                 break;
 
                             case 4:
-                                if (temp == true)
+                                if (addTypeSuffix)
                                     tempfoldername = tempfoldername + "_Journals";
                                 destFolder = parentFolder.Folders.Add(tempfoldername, 11);
                                 break;
 
                             case 5:
-                                if (temp == true)
+                                if (addTypeSuffix)
                                     tempfoldername = tempfoldername + "_Notes";
                                 destFolder = parentFolder.Folders.Add(tempfoldername, 12);
                                 break;
@@ -507,7 +507,7 @@ namespace PST_Upgrade
                                 {
                                     try
                                     {
-                                        if (temp == true)
+                                        if (addTypeSuffix)
                                             tempfoldername = tempfoldername + "_Mails";
                                         destFolder = parentFolder.Folders.Add(tempfoldername, 6);
                                     }
