@@ -13,7 +13,7 @@ using Xunit;
 namespace PST_Upgrade.Tests
 {
     /// <summary>
-    /// The conversion job through RedemptionCls, as the main window joins it, on source archives
+    /// Converting archives through RedemptionCls, as the main window joins it, on source archives
     /// written by hand for the Redemption stand-in.
     /// </summary>
     public class RedemptionClsTests
